@@ -57,6 +57,7 @@ public class Pause_Menu : MonoBehaviour
         //Returns one to main menu. Also undoes the pause menu and time tick so when
         //the game is played again it will not effect that playthrough.
         Time.timeScale = 1f;
+        GameIsPaused = false;
         SceneManager.LoadScene("Main Menu");
         PauseMenuUI.SetActive(false);
     }
