@@ -146,8 +146,9 @@ public class OverworldTests : Play
         Run("click PlanAhead CollectPlanAhead", "click ProdWeek CollectProdWeek", "click ReAssurance CollectReAssurance", "click WorkFrenzy CollectWorkFrenzy");
         Assert.Equal((1, 1, 1, 1), (Player.PlanAhead, Player.ProductiveWeek, Player.Reasssurance, Player.WorkFrenzy));
         Assert.Equal("Continue", Assert.Single(Obj("UIPortfolio(Clone)").transform.Cast<Transform>()).gameObject.name);
-        Run("click Continue ContinueToBattleP");
+        Run("click Continue ContinueToBattleP", "wait 0.1");
         Assert.Equal("The Portfolio", Scene);
+        Assert.Equal("0/17", Text("DiscardPileNum", "DiscardText").text);
     }
 
     [Fact]

@@ -8,8 +8,9 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test plays a new game through the example's host and scenes, as `dotnet run --project example` does.
-public abstract class Play
+// Each test plays a new game through the example's host and scenes, as `dotnet run --project example` does,
+// and fails if a script threw on the way.
+public abstract class Play : IDisposable
 {
     protected readonly StringWriter output = new StringWriter();
     readonly Game game;
@@ -20,6 +21,8 @@ public abstract class Play
         Pause_Menu.GameIsPaused = false;
         game = new Game();
     }
+
+    public void Dispose() => Assert.Empty(EngineHost.Errors);
 
     protected void Run(params string[] commands)
     {

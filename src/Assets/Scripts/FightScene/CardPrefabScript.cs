@@ -339,7 +339,7 @@ public class CardPrefabScript : MonoBehaviour
                         FindPlayer().transform.Find("time").GetComponent<TextMeshProUGUI>().text = (Int32.Parse(FindPlayer().transform.Find("time").GetComponent<TextMeshProUGUI>().text) - 1).ToString();
                         fightmanager.GetComponent<PortfolioFightManage>().runningCardsUsed += 1;
                     }
-                    if (FindClosestCard().transform.Find("name").GetComponent<TextMeshProUGUI>().text == "The Unknown")
+                    else if (FindClosestCard().transform.Find("name").GetComponent<TextMeshProUGUI>().text == "The Unknown")
                     {
                         fightmanager.GetComponent<AheadFightManage>().useDefNextTurn = true;
                         FindClosestCard().SetActive(false);
@@ -347,7 +347,7 @@ public class CardPrefabScript : MonoBehaviour
                         FindPlayer().transform.Find("time").GetComponent<TextMeshProUGUI>().text = (Int32.Parse(FindPlayer().transform.Find("time").GetComponent<TextMeshProUGUI>().text) - 1).ToString();
                         fightmanager.GetComponent<AheadFightManage>().runningCardsUsed += 1;
                     }
-                    if (FindClosestCard().transform.Find("name").GetComponent<TextMeshProUGUI>().text == "Isolation")
+                    else if (FindClosestCard().transform.Find("name").GetComponent<TextMeshProUGUI>().text == "Isolation")
                     {
                         fightmanager.GetComponent<RoadFightManage>().useAtkNextTurn = true;
                         FindClosestCard().SetActive(false);
@@ -355,7 +355,7 @@ public class CardPrefabScript : MonoBehaviour
                         FindPlayer().transform.Find("time").GetComponent<TextMeshProUGUI>().text = (Int32.Parse(FindPlayer().transform.Find("time").GetComponent<TextMeshProUGUI>().text) - 1).ToString();
                         fightmanager.GetComponent<RoadFightManage>().runningCardsUsed += 1;
                     }
-                    if (FindClosestCard().transform.Find("name").GetComponent<TextMeshProUGUI>().text == "Doubt")
+                    else if (FindClosestCard().transform.Find("name").GetComponent<TextMeshProUGUI>().text == "Doubt")
                     {
                         fightmanager.GetComponent<YouFightManage>().DamagedNextTurn = false;
                         FindClosestCard().SetActive(false);
