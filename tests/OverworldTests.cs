@@ -14,7 +14,8 @@ public class OverworldTests : Play
         Run("click Menu Play", "wait 0.1");
         var player = GameObject.FindWithTag("Player");
         Assert.Equal(new Vector3(50, 2), player.transform.position);
-        Run("scene Level 2", "wait 0.1");
+        Run("wait 2", "mouse 0 40 0", "wait 2", "mouse 0 40 0", "mouse 1 66 2", "wait 3", "click Continue ContinueToBattleP");
+        Run("scene Level 2", "wait 1");
         Assert.Same(player, GameObject.FindWithTag("Player"));
         Assert.Equal(new Vector3(-2, 0), player.transform.position);
         Run("scene Level 3", "wait 0.1");

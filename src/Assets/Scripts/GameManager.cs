@@ -25,6 +25,7 @@ public class GameManager : MonoBehaviour
     void Start()
     {
         spawnPoint = GameObject.FindWithTag("Player");
+        spawnPoint.GetComponent<PlayerController>().stopMoving();
 
         if (SceneManager.GetActiveScene().name == "Level 1 Home")
         {
