@@ -41,7 +41,7 @@ public class Game
                 case "mouse": Frame(() => EngineHost.Press(int.Parse(words[1]), new Vector3(Number(words[2]), Number(words[3])))); break;
                 case "key": Frame(() => EngineHost.Press(Enum.Parse<KeyCode>(words[1]))); break;
                 case "drag": Drag(words[1], string.Join(' ', words[2..])); break;
-                case "wait": for (int i = Math.Max(1, (int)Math.Round(Number(words[1]) * 60)); i > 0; i--) EngineHost.Frame(); break;
+                case "wait": for (int i = Math.Max(1, (int)Math.Round(Number(words[1]) / EngineHost.FrameTime)); i > 0; i--) EngineHost.Frame(); break;
                 case "scene": Frame(() => SceneManager.LoadScene(rest)); break;
                 case "seed": Frame(() => UnityEngine.Random.InitState(int.Parse(words[1]))); break;
                 case "show": Frame(() => Show(rest)); break;

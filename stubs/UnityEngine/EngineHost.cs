@@ -112,7 +112,7 @@ namespace UnityEngine
         }
 
         // A script's exception is logged and the game goes on, as in Unity.
-        public static void Call(Action action)
+        internal static void Call(Action action)
         {
             try
             {
