@@ -1,6 +1,7 @@
 // The host's part, as the Unity player would do it: starts in "Main Menu" and plays the game from typed
 // commands, one a line, each running at least one frame (see README.md for the commands).
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -65,7 +66,7 @@ public class Game
     // A UI button's On Click: the public method of the object's script, unless its Button is not interactable.
     static void Click(string name, string method)
     {
-        var target = GameObject.Find(name) ?? GameObject.Find(name + "(Clone)");
+        var target = Named(EngineHost.Objects.Where(g => g.activeInHierarchy), name);
         var script = target == null ? null : target.GetComponents<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(method, Type.EmptyTypes) != null);
         var button = target == null ? null : target.GetComponent<Button>();
         if (script == null) Console.WriteLine("no " + method + " on " + name);
@@ -101,7 +102,7 @@ public class Game
             foreach (var root in EngineHost.Objects.Where(g => g.transform.parent == null)) Console.WriteLine(Line(root));
             return;
         }
-        var target = EngineHost.Objects.FirstOrDefault(g => g.name == name) ?? EngineHost.Objects.FirstOrDefault(g => g.name == name + "(Clone)");
+        var target = Named(EngineHost.Objects, name);
         if (target == null)
         {
             Console.WriteLine("no " + name);
@@ -112,6 +113,10 @@ public class Game
             foreach (var field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.DeclaringType == script.GetType()))
                 Console.WriteLine("  " + script.GetType().Name + "." + field.Name + " = " + Value(field.GetValue(script)));
     }
+
+    // An object by its name, or a copy's by the name of what it was made from.
+    static GameObject Named(IEnumerable<GameObject> objects, string name) =>
+        objects.FirstOrDefault(g => g.name == name) ?? objects.FirstOrDefault(g => g.name == name + "(Clone)");
 
     static void Tree(GameObject g, string indent)
     {

@@ -86,7 +86,7 @@ namespace UnityEngine
         internal static IEnumerable<GameObject> Tree(GameObject g) =>
             new[] { g }.Concat(g.transform.children.SelectMany(c => Tree(c.gameObject)));
 
-        internal static IEnumerable<GameObject> Live() => objects.Where(g => g.activeInHierarchy && !Root(g).prefab).ToList();
+        internal static IEnumerable<GameObject> Live() => Objects.Where(g => g.activeInHierarchy).ToList();
 
         static List<MonoBehaviour> Behaviours() => Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
