@@ -128,8 +128,14 @@ public class Game
     {
         var text = g.GetComponent<TextMeshProUGUI>();
         var image = g.GetComponent<Image>();
+        var sprite = g.GetComponent<SpriteRenderer>();
+        var animator = g.GetComponent<Animator>();
+        var audio = g.GetComponent<AudioSource>();
         return g.name + (g.activeSelf ? " active " : " inactive ") + (Vector2)g.transform.position +
-            (text != null ? " \"" + text.text + "\"" : "") + (image != null && image.sprite != null ? " sprite " + image.sprite.name : "");
+            (text != null ? " \"" + text.text + "\"" : "") + (image != null && image.sprite != null ? " sprite " + image.sprite.name : "") +
+            (sprite != null ? " layer " + sprite.sortingLayerName : "") +
+            (animator != null ? string.Join("", new[] { "Horizontal", "Vertical", "Speed" }.Select(f => " " + f + " " + animator.GetFloat(f).ToString(CultureInfo.InvariantCulture))) : "") +
+            (audio != null && audio.isPlaying ? " playing" : "");
     }
 
     static string Value(object value) => value switch
