@@ -163,6 +163,14 @@ public class BattleTests : Play
         Assert.NotEqual("old", Value("Card2", "int"));
         Assert.Equal(new Vector3(600, 150), Position("Card1"));
         Assert.Equal(("3", "2/13"), (Value("BattlePlayer", "time"), Value("DiscardPileNum", "DiscardText")));
+        EndTurn();
+        Set("Card1", "name", "Productive Week");
+        Run("drag Card1 Card2");
+        Set("Card3", "name", "Productive Week");
+        Set("Card4", "int", "old");
+        Run("drag Card3 Card4");
+        Assert.NotEqual("old", Value("Card4", "int"));
+        Assert.Equal("1/13", Value("DiscardPileNum", "DiscardText"));
     }
 
     [Fact]

@@ -120,11 +120,11 @@ namespace UnityEngine
         public Transform Find(string name) => children.FirstOrDefault(c => c.gameObject.name == name);
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
-        public void SetSiblingIndex(int index)
+        public void SetAsLastSibling()
         {
             if (parent is null) return;
             parent.children.Remove(this);
-            parent.children.Insert(index < 0 || index > parent.children.Count ? parent.children.Count : index, this);
+            parent.children.Add(this);
         }
 
         public Vector3 TransformPoint(Vector3 point) => position + point;

@@ -33,6 +33,7 @@ public class RoadFightManage : MonoBehaviour
     public bool attackAnimation = false;
     public GameObject Road, Ordeal;
     private bool OrdealAlive = true;
+    private bool RoadAlive = true;
     private int OrdealCounter = 1;
     private int RoadCounter = 1;
 
@@ -414,13 +415,13 @@ public class RoadFightManage : MonoBehaviour
     void CheckWinLose()
     {
         // check if player wins
-        if (int.Parse(Road.transform.Find("health").GetComponent<TextMeshProUGUI>().text) <= 0)
+        if (int.Parse(Road.transform.Find("health").GetComponent<TextMeshProUGUI>().text) <= 0 && RoadAlive)
         {
+            RoadAlive = false;
             Road.transform.Find("health").GetComponent<TextMeshProUGUI>().text = "0";
             Player.SetActive(true);
             Player.GetComponent<PlayerController>().Health = int.Parse(BattlePlayer.transform.Find("health").GetComponent<TextMeshProUGUI>().text);
             StartCoroutine(RoadDeathAnimation());
-            SceneManager.LoadScene("Level 4");
 
         }
         //checkOrdealDeath
@@ -495,6 +496,21 @@ public class RoadFightManage : MonoBehaviour
         }
     }
     public int randomCard() {
+        // If all cards are used, reset used cards to have none be used, as drawCards does
+        if (CardsPlayed >= NumCards)
+        {
+            MotivationUsed = 0;
+            StudyUsed = 0;
+            HobbyTimeUsed = 0;
+            PlanAheadUsed = 0;
+            ProductiveWeekUsed = 0;
+            ReassuranceUsed = 0;
+            WorkFrenzyUsed = 0;
+            SupportNetworkUsed = 0;
+            IsolationUsed = 0;
+            CardsPlayed = 0;
+            runningCardsUsed = 0;
+        }
         int rn = Random.Range(1, 10);
 
         if (rn == 1 && Motivation > 0)

@@ -84,6 +84,7 @@ public class YouFightManage : MonoBehaviour {
     public bool attackAnimation;
 
     public GameObject You;
+    private bool YouAlive = true;
 
     public bool EnemyTurn;
     public bool DamagedNextTurn;
@@ -345,7 +346,8 @@ public class YouFightManage : MonoBehaviour {
     }  
 
     private void CheckWinLose() {
-        if (int.Parse(You.transform.Find("health").GetComponent<TextMeshProUGUI>().text) <= 0) {
+        if (int.Parse(You.transform.Find("health").GetComponent<TextMeshProUGUI>().text) <= 0 && YouAlive) {
+            YouAlive = false;
             Player.GetComponent<PlayerController>().Health = int.Parse(BattlePlayer.transform.Find("health").GetComponent<TextMeshProUGUI>().text);
             StartCoroutine(NextScene());
         }
@@ -412,6 +414,20 @@ public class YouFightManage : MonoBehaviour {
 
 
     public int randomCard() {
+        // If all cards are used, reset used cards to have none be used, as drawCards does
+        if (CardsPlayed >= NumCards) {
+            MotivationUsed = 0;
+            StudyUsed = 0;
+            HobbyTimeUsed = 0;
+            PlanAheadUsed = 0;
+            ProductiveWeekUsed = 0;
+            ReassuranceUsed = 0;
+            WorkFrenzyUsed = 0;
+            SupportNetworkUsed = 0;
+            DoubtUsed = 0;
+            CardsPlayed = 0;
+            runningCardsUsed = 0;
+        }
         int index = Random.Range(1, 10);
 
         if (index == 1 && Motivation > 0 && MotivationUsed != Motivation) {

@@ -22,7 +22,7 @@ public class CardPrefabScript : MonoBehaviour
         Vector2 position;
         RectTransformUtility.ScreenPointToLocalPointInRectangle((RectTransform)canvas.transform, pointerdata.position, canvas.worldCamera, out position);
         transform.position = canvas.transform.TransformPoint(position);
-        transform.SetSiblingIndex(-1);
+        transform.SetAsLastSibling();
     }
 
     private void OnCollisionEnter2D(Collision2D col)
@@ -42,9 +42,18 @@ public class CardPrefabScript : MonoBehaviour
     }
     private void OnCollisionExit2D(Collision2D collision)
     {
-        OverEnemy = false;
-        OverPlayer = false;
-        OverCard = false;
+        if (collision.gameObject.CompareTag("Enemy"))
+        {
+            OverEnemy = false;
+        }
+        if (collision.gameObject.CompareTag("BattlePlayer"))
+        {
+            OverPlayer = false;
+        }
+        if (collision.gameObject.CompareTag("Card"))
+        {
+            OverCard = false;
+        }
     }
 
 

@@ -42,6 +42,7 @@ public class AheadFightManage : MonoBehaviour
 
 
     public GameObject WLA;
+    private bool WLAAlive = true;
     public bool EnemyTurn;
 
     public GameObject Time1;
@@ -368,8 +369,9 @@ public class AheadFightManage : MonoBehaviour
 
     private void CheckWinLose()
     {
-        if (int.Parse(WLA.transform.Find("health").GetComponent<TextMeshProUGUI>().text) <= 0)
+        if (int.Parse(WLA.transform.Find("health").GetComponent<TextMeshProUGUI>().text) <= 0 && WLAAlive)
         {
+            WLAAlive = false;
             Player.GetComponent<PlayerController>().Health = int.Parse(BattlePlayer.transform.Find("health").GetComponent<TextMeshProUGUI>().text);
             Player.SetActive(true);
             StartCoroutine(WLADeathAnimation());
@@ -444,6 +446,21 @@ public class AheadFightManage : MonoBehaviour
 
 
    public int randomCard() {
+        // If all cards are used, reset used cards to have none be used, as drawCards does
+        if (CardsPlayed >= NumCards)
+        {
+            MotivationUsed = 0;
+            StudyUsed = 0;
+            HobbyTimeUsed = 0;
+            PlanAheadUsed = 0;
+            ProductiveWeekUsed = 0;
+            ReassuranceUsed = 0;
+            WorkFrenzyUsed = 0;
+            SupportNetworkUsed = 0;
+            TheUnknownUsed = 0;
+            CardsPlayed = 0;
+            runningCardsUsed = 0;
+        }
         int R = Random.Range(1, 10);
         if(R == 1)
         {

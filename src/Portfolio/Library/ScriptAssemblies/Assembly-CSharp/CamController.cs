@@ -26,7 +26,7 @@ public class CamController : MonoBehaviour {
         Vector3 endPos = Player.transform.position;
         endPos.x += posOffset.x;
         endPos.y += posOffset.y;
-        endPos.z = -10f;
+        endPos.z = cameraHeight;
 
         transform.position = Vector3.Slerp(startPos, endPos, Time.deltaTime);
         transform.position = new Vector3(Mathf.Clamp(transform.position.x, leftLimit, rightLimit),

@@ -67,6 +67,7 @@ public class PortfolioFightManage : MonoBehaviour
     //Enemy set up
     public Sprite PortfolioDead;
     public GameObject Portfolio;
+    private bool PortfolioAlive = true;
     public bool EnemyTurn;
     public GameObject Task1;
     public GameObject Task2;
@@ -862,8 +863,9 @@ public class PortfolioFightManage : MonoBehaviour
         }
 
         //If Portfolio dies, player back to update portfolio scene
-        if (int.Parse(Portfolio.transform.Find("health").GetComponent<TextMeshProUGUI>().text) <= 0)
+        if (int.Parse(Portfolio.transform.Find("health").GetComponent<TextMeshProUGUI>().text) <= 0 && PortfolioAlive)
         {
+            PortfolioAlive = false;
             Portfolio.transform.Find("health").GetComponent<TextMeshProUGUI>().text = "0";
             Player.GetComponent<PlayerController>().Health = int.Parse(BattlePlayer.transform.Find("health").GetComponent<TextMeshProUGUI>().text);
             StartCoroutine(portfolioDie());
@@ -946,6 +948,21 @@ public class PortfolioFightManage : MonoBehaviour
 
     public int randomCard()
     {
+        // If all cards are used, reset used cards to have none be used, as drawCards does
+        if (CardsPlayed >= NumCards)
+        {
+            MotivationUsed = 0;
+            StudyUsed = 0;
+            HobbyTimeUsed = 0;
+            PlanAheadUsed = 0;
+            ProductiveWeekUsed = 0;
+            ReassuranceUsed = 0;
+            WorkFrenzyUsed = 0;
+            SupportNetworkUsed = 0;
+            TimePressureUsed = 0;
+            CardsPlayed = 0;
+            runningCardsUsed = 0;
+        }
         int index = UnityEngine.Random.Range(1, 10);
         // If card is still need, and not yet played, return index
         if (index == 1 && Motivation > 0 && MotivationUsed != Motivation)
